@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GoLicense : MonoBehaviour
+{
+    public void OnClickGoLicenseSceneButton()
+    {
+
+        SceneManager.LoadScene("LicenseScene");
+    }
+}
