@@ -13,7 +13,7 @@ public class Player : MonoBehaviour
     [NonSerialized] bool onGround;
     [NonSerialized] bool unBlock;
 
-    private bool jamp;
+    private bool jumping;
     private bool bulPos = true;
     private bool keyIsBlock = false;
     private TimeSpan blockTime = new TimeSpan(0, 0, 1);
@@ -110,9 +110,9 @@ public class Player : MonoBehaviour
             if (onGround)
             {
                 anim.SetBool("JumpUp", false);
-                if ((Input.GetKeyDown("space") || Input.GetMouseButtonDown(1)) && !jamp)
+                if ((Input.GetKeyDown("space") || Input.GetMouseButtonDown(1)) && !jumping)
                 {
-                    jamp = true;
+                    jumping = true;
                     rb.AddForce(Vector3.up * jForce);
                 }
             }
@@ -121,11 +121,11 @@ public class Player : MonoBehaviour
                 anim.SetBool("JumpUp", true);
             }
 
-            if (jamp) { time += Time.deltaTime; }
+            if (jumping) { time += Time.deltaTime; }
 
             if (time > 0.6f)
             {
-                jamp = false;
+                jumping = false;
                 time = 0f;
             }
 
