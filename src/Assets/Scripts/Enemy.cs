@@ -12,7 +12,7 @@ public class Enemy : MonoBehaviour
 
     private bool shot;
     private int enemyHP = 3;
-    private bool DM;
+    private bool dead;
 
     private bool sound;
 
@@ -25,7 +25,7 @@ public class Enemy : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (!DM)
+        if (!dead)
         {
             transform.Rotate(new Vector3(0, 0, 0.3f));
         }
@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour
 
         if (enemyHP <= 0)
         {
-            DM = true;
+            dead = true;
             Destroy(col);
             rb.bodyType = RigidbodyType2D.Static;
             anim.SetBool("destroy", true);
@@ -76,8 +76,8 @@ public class Enemy : MonoBehaviour
 
     private void bomb()
     {
-        if (DM) { eneDes++; }
-        DM = false;
+        if (dead) { eneDes++; }
+        dead = false;
         Destroy(this.gameObject);
     }
 }
