@@ -29,6 +29,6 @@ public class ScoreMessage : MonoBehaviour
             Message = "Goal!";
         }
 
-        scoreText.text = $"{Message}";
+        scoreText.text = Message;
     }
 }
