@@ -6,11 +6,11 @@ using UnityEngine;
 using Xunit;
 
 // Each test plays the scenes that example/ makes, through its commands, in one fresh run.
-public class JobTests
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
